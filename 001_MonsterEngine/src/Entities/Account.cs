@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using MonsterEngine.Interfaces;
+using MongoDB.Bson;
+using MongoDB.Bson.Serialization.Attributes;
+using MongoDB.Bson.Serialization.IdGenerators;
+
+namespace MonsterEngine.Entities
+{
+    public class Account
+    {
+        public Account()
+        {
+            // The default hash code becomes the id. It is not guaranteed to be unique across
+            // instances.
+            AccountId = GetHashCode();
+        }
+
+        [BsonId]
+        public int AccountId { get; set; }
+
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Stored under the element name "Character" instead of the property name.
+        /// </summary>
+        [BsonElement("Character")]
+        public List<IFightable> Fighters { get; set; }
+    }
+}
