@@ -59,6 +59,7 @@ namespace MonsterMash
             else
             {
                 _userAccount = account;
+                _lastActiveHash = account.Fighters[0].CharId;
                 return true;
             }
         }
@@ -75,8 +76,12 @@ namespace MonsterMash
             {
                 case "1":
                     SelectActiveCharacter();
-                    // Choosing a fighter recurses back into the menu; any entry other than "1",
-                    // including "3", starts a fight.
+                    // Choosing or creating a fighter recurses back into the menu; any entry other
+                    // than "1" or "3" starts a fight.
+                    ShowActionMenu();
+                    break;
+                case "3":
+                    CreateToon();
                     ShowActionMenu();
                     break;
                 default:
@@ -112,11 +117,28 @@ namespace MonsterMash
         {
             Account newAccount = new Account();
             newAccount.Fighters = new List<IFightable>();
+            Console.WriteLine("Account Name?");
+            newAccount.Name = Console.ReadLine();
+            newAccount.Fighters.Add(CreateFighter());
+
+            return DisplayAccountReview(newAccount);
+        }
+
+        /// <summary>
+        /// The new fighter joins the logged-in account, which is saved at once.
+        /// </summary>
+        static void CreateToon()
+        {
+            _userAccount.Fighters.Add(CreateFighter());
+            AccountManager aMan = new AccountManager();
+            aMan.UpdateAccount(_userAccount);
+        }
+
+        static Character CreateFighter()
+        {
             var fighter = new Character();
             fighter.AbilityList = new List<IAbilities>();
             fighter.BuffList = new List<IAugmentable>();
-            Console.WriteLine("Account Name?");
-            newAccount.Name = Console.ReadLine();
             Console.WriteLine("Fighter Name?");
             fighter.Name = Console.ReadLine();
             fighter.isActive = true;
@@ -125,9 +147,8 @@ namespace MonsterMash
             fighter.Level = 1;
             CreateStats(ref fighter);
             CreateAbilities(ref fighter);
-            newAccount.Fighters.Add(fighter);
 
-            return DisplayAccountReview(newAccount);
+            return fighter;
         }
 
         static void CreateStats(ref Character fighter)
@@ -314,9 +335,9 @@ namespace MonsterMash
         {
             
             ResetForFight();
-            // Single throws unless exactly one fighter has CharId equal to _lastActiveHash; it
-            // stays 0 until option 1 of the action menu sets it, so a fight started without
-            // choosing a fighter, or with an unmatched id, throws here.
+            // Single throws unless exactly one fighter has CharId equal to _lastActiveHash; login
+            // sets it to the account's first fighter and option 1 of the action menu to the typed
+            // id, so only an unmatched id throws here.
             wManager.Player1 = _userAccount.Fighters.Single(s => s.CharId == _lastActiveHash);
             wManager.Player2 = _vsAccount.Fighters[0];
             wManager.StartFight();

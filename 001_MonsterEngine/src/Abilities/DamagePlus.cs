@@ -2,6 +2,7 @@ using System;
 using MonsterEngine.Interfaces;
 using MonsterEngine.Managers;
 using MonsterEngine.Types;
+using MongoDB.Bson.Serialization.Attributes;
 
 namespace MonsterEngine.Abilities
 {
@@ -52,6 +53,7 @@ namespace MonsterEngine.Abilities
         }
         private IFightable _abilityTarget;
 
+        [BsonIgnore]
         public IFightable AbilityTarget
         {
             get { return _abilityTarget; }

@@ -2,6 +2,7 @@ using System;
 using MonsterEngine.Interfaces;
 using MonsterEngine.Managers;
 using MonsterEngine.Types;
+using MongoDB.Bson.Serialization.Attributes;
 
 namespace MonsterEngine.Abilities
 {
@@ -44,6 +45,7 @@ namespace MonsterEngine.Abilities
         }
 
 
+        [BsonIgnore]
         public IFightable AbilityTarget
         {
             get { return _abilityTarget; }

@@ -2,6 +2,7 @@ using System;
 using MonsterEngine.Interfaces;
 using MonsterEngine.Managers;
 using MonsterEngine.Types;
+using MongoDB.Bson.Serialization.Attributes;
 
 namespace MonsterEngine.Abilities
 {
@@ -24,6 +25,7 @@ namespace MonsterEngine.Abilities
 
         public int AbilityKey{ get; set; }
 
+        [BsonIgnore]
         public IFightable AbilityTarget
         {
             get { return _abilityTarget; }

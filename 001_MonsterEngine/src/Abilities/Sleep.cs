@@ -3,6 +3,7 @@ using MonsterEngine.Augments;
 using MonsterEngine.Interfaces;
 using MonsterEngine.Managers;
 using MonsterEngine.Types;
+using MongoDB.Bson.Serialization.Attributes;
 
 namespace MonsterEngine.Abilities
 {
@@ -45,6 +46,7 @@ namespace MonsterEngine.Abilities
             set { _abilityKey = value; }
         }
 
+        [BsonIgnore]
         public IFightable AbilityTarget
         {
             get { return _abilityTarget; }

@@ -58,10 +58,11 @@ namespace MonsterEngine.Adapters
             return retVal.ToList();
         }
         
-        public T GetSingleObject(string objectId)
+        /// <summary>
+        /// The id matches only when it has the stored _id's BSON type, such as an int CharId.
+        /// </summary>
+        public T GetSingleObject(BsonValue objectId)
         {
-            // The id is compared as a string, so documents whose _id is stored as another type do
-            // not match.
             var query = Query.EQ("_id", objectId);
 
             return GetDatabase().GetCollection<T>(collectionName).FindOne(query);

@@ -92,6 +92,10 @@ namespace MonsterEngine.Entities
 
         private IFightable _target;
 
+        /// <summary>
+        /// Set during a fight only; not stored, since it points back at fighters.
+        /// </summary>
+        [BsonIgnore]
         public IFightable Target
         {
             get { return _target; }

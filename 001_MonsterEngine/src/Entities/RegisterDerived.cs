@@ -80,6 +80,10 @@ namespace MonsterEngine.Entities
             {
                 BsonClassMap.RegisterClassMap<MissTurn>();
             }
+            if (!BsonClassMap.IsClassMapRegistered(typeof(DefenseBoost)))
+            {
+                BsonClassMap.RegisterClassMap<DefenseBoost>();
+            }
         }
     }
 }

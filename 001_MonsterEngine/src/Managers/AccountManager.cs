@@ -2,7 +2,6 @@ using MonsterEngine.Adapters;
 using MonsterEngine.Entities;
 using MonsterEngine.Interfaces;
 using MongoDB.Driver;
-using MongoDB.Driver.Linq;
 using MongoDB.Driver.Builders;
 using System;
 using System.Collections.Generic;
@@ -32,6 +31,15 @@ namespace MonsterEngine.Managers
             return false;
         }
 
+
+        /// <summary>
+        /// Replaces the stored account that has the same AccountId.
+        /// </summary>
+        public bool UpdateAccount(Account accountObj)
+        {
+            MongoAdapter<Account> mongo = new MongoAdapter<Account>();
+            return mongo.UpdateSingleObject(accountObj);
+        }
 
         /// <summary>
         /// Returns the first account with a matching Name, or null if there is none.

@@ -19,7 +19,7 @@ namespace MonsterEngine.Managers
             players.ForEach(delegate(IFightable player)
             { 
                 MongoAdapter<IFightable> mongo = new MongoAdapter<IFightable>();
-                IFightable dbPlayer = mongo.GetSingleObject(player.CharId.ToString());
+                IFightable dbPlayer = mongo.GetSingleObject(player.CharId);
 
                 if (dbPlayer == null)
                 {

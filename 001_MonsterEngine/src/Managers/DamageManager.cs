@@ -6,7 +6,7 @@ using MonsterEngine.Types;
 namespace MonsterEngine.Managers
 {
     /// <summary>
-    /// Applies damage from Player1 to Player1's target, but always reads the defence of Player2.
+    /// Applies damage from Player1 to Player1's target, against the target's defence.
     /// </summary>
     public class DamageManager
     {
@@ -37,20 +37,20 @@ namespace MonsterEngine.Managers
             {
                 case DamageType.Magical:
 
-                    playerDefense = PlayerManager.Player2.MagicalDefense;
+                    playerDefense = PlayerManager.Player1.Target.MagicalDefense;
 
                     initialDamage = initialDamage + PlayerManager.Player1.SpellPower;
 
-                    Console.WriteLine("{0}'s magical defense {1}", PlayerManager.Player2.Name,PlayerManager.Player2.MagicalDefense);
+                    Console.WriteLine("{0}'s magical defense {1}", PlayerManager.Player1.Target.Name,PlayerManager.Player1.Target.MagicalDefense);
                 
                     break;
                 case DamageType.Physical:
 
-                    playerDefense = PlayerManager.Player2.PhysicalDefense;
+                    playerDefense = PlayerManager.Player1.Target.PhysicalDefense;
 
                     initialDamage = initialDamage + PlayerManager.Player1.AttackPower;
 
-                    Console.WriteLine("{0}'s physical defense {1}", PlayerManager.Player2.Name,PlayerManager.Player2.PhysicalDefense);
+                    Console.WriteLine("{0}'s physical defense {1}", PlayerManager.Player1.Target.Name,PlayerManager.Player1.Target.PhysicalDefense);
 
                     break;
 
@@ -58,14 +58,13 @@ namespace MonsterEngine.Managers
                     break;
             }
 
-            // Damage below the defence value always lands as 1 point.
-            if (initialDamage < playerDefense)
+            // Damage at or below the defence value always lands as 1 point.
+            if (initialDamage <= playerDefense)
             {
-                Console.WriteLine("{0} has defended the attack", PlayerManager.Player2.Name);
+                Console.WriteLine("{0} has defended the attack", PlayerManager.Player1.Target.Name);
                 return 1;
             }
 
-            // When damage exactly equals defence, neither branch runs and 0 is returned.
             if (initialDamage > playerDefense)
             {
                 if (playerDefense < 0)
@@ -89,12 +88,12 @@ namespace MonsterEngine.Managers
         }
         
         /// <summary>
-        /// The maximum is exclusive, so MaxDamage itself is never rolled. Next throws if MinDamage
-        /// is greater than MaxDamage.
+        /// MaxDamage is the highest roll, since Next's upper bound is exclusive. Next throws if
+        /// MinDamage is greater than MaxDamage.
         /// </summary>
         public int DoRandomDamage()
         {
-            var damage = _rndDamage.Next(PlayerManager.Player1.MinDamage, PlayerManager.Player1.MaxDamage);
+            var damage = _rndDamage.Next(PlayerManager.Player1.MinDamage, PlayerManager.Player1.MaxDamage + 1);
 
             return damage;
         }

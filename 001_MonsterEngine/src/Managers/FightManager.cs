@@ -15,6 +15,7 @@ namespace MonsterEngine.Managers
     {
         private AbilityManager _abilityManager;
         private DamageManager _damageManager;
+        private bool _gaveUp;
 
         public FightManager()
         {
@@ -22,12 +23,13 @@ namespace MonsterEngine.Managers
         }
 
         /// <summary>
-        /// Blocks until one fighter reaches zero hit points. It always returns false.
+        /// Blocks until one fighter reaches zero hit points or gives up. It always returns false.
         /// </summary>
         public bool StartFight()
         {
             _damageManager = new DamageManager();
             _abilityManager = new AbilityManager();
+            _gaveUp = false;
          
             // ContinueFight prints the prompt for the next turn, or reports the result when the
             // fight ends.
@@ -92,7 +94,8 @@ namespace MonsterEngine.Managers
 
             // Convert.ToInt32 throws on non-numeric input. An empty line becomes 0, which matches
             // no case, so the turn passes without an action.
-            var cmdType = Convert.ToInt32(Console.ReadLine());
+            var entry = Console.ReadLine();
+            var cmdType = string.IsNullOrEmpty(entry) ? 0 : Convert.ToInt32(entry);
 
             Console.WriteLine(string.Empty);
 
@@ -114,14 +117,27 @@ namespace MonsterEngine.Managers
 
         }
 
+        /// <summary>
+        /// The fight ends before the next turn, and the other fighter, Player1 after the swap, wins.
+        /// </summary>
         private void DoGiveUpCommand()
         {
-            throw new NotImplementedException();
+            Console.WriteLine("{0} gives up!", PlayerManager.Player1.Name);
+
+            _gaveUp = true;
         }
 
+        /// <summary>
+        /// The augment raises the defences now and restores them when this fighter's next turn
+        /// begins.
+        /// </summary>
         private void DoDefendCommand()
         {
-            throw new NotImplementedException();
+            DefenseBoost aug = new DefenseBoost();
+
+            PlayerManager.Player1.BuffList.Add(aug);
+
+            aug.ExecuteAugment();
         }
 
         /// <summary>
@@ -218,7 +234,7 @@ namespace MonsterEngine.Managers
         public bool ContinueFight()
         {
             //any body have any hit points left
-            if (PlayerManager.Player1.HitPoints > 0 && PlayerManager.Player2.HitPoints > 0)
+            if (!_gaveUp && PlayerManager.Player1.HitPoints > 0 && PlayerManager.Player2.HitPoints > 0)
             {
                 Console.WriteLine(PlayerManager.Player1.Name + "! Get Ready! ");
 

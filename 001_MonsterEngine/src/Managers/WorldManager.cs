@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using MonsterEngine.Entities;
 using MonsterEngine.Interfaces;
 
@@ -56,6 +57,8 @@ namespace MonsterEngine.Managers
             {
                 playerDead = DoFight();
             }
+
+            new DBManager().SaveBattleResults(new List<IFightable> { _player1, _player2 });
         }
 
         private bool DoFight()
