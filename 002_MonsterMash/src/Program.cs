@@ -98,9 +98,11 @@ namespace MonsterMash
                 Console.WriteLine("{0} - {1}", f.CharId, f.Name);
             });
 
-            // Int32.Parse throws on non-numeric input, and the number is not checked against the
-            // listed ids here; a bad id only fails later when a fight looks it up.
-            _lastActiveHash = Int32.Parse(Console.ReadLine());
+            // An entry that is not one of the listed ids keeps the active fighter, so a fight
+            // always finds it.
+            int charId;
+            if (Int32.TryParse(Console.ReadLine(), out charId) && _userAccount.Fighters.Any(f => f.CharId == charId))
+                _lastActiveHash = charId;
         }
 
         static void StartAFight()
@@ -167,9 +169,17 @@ namespace MonsterMash
 
                 Console.WriteLine("5: Spell Power");
 
-                // A non-numeric entry throws; an out-of-range number just repeats the prompt,
-                // because IncreaseStat returns false and no point is spent.
-                var selector = Int32.Parse(Console.ReadLine());
+                // A non-numeric entry or an out-of-range number just repeats the prompt, because
+                // IncreaseStat returns false and no point is spent. The end of input still throws.
+                int selector;
+                try
+                {
+                    selector = Int32.Parse(Console.ReadLine());
+                }
+                catch (FormatException)
+                {
+                    selector = 0;
+                }
 
                 if (IncreaseStat(ref fighter, selector))
                 {
@@ -262,10 +272,11 @@ namespace MonsterMash
                     Console.WriteLine("{0} - {1}", a.AbilityKey, a.Name);
                 });
 
-            var selectedAbilityKey = Int32.Parse(Console.ReadLine());
+            int selectedAbilityKey;
+            Int32.TryParse(Console.ReadLine(), out selectedAbilityKey);
 
-            // FirstOrDefault gives null when no ability has the typed key, which the caller treats
-            // as a failed pick.
+            // FirstOrDefault gives null when no ability has the typed key, or the entry is not a
+            // number, which the caller treats as a failed pick.
             var selectedAbility = availableAbilities.Where(a => a.AbilityKey == selectedAbilityKey).FirstOrDefault();
 
             if (selectedAbility != null)
@@ -336,8 +347,8 @@ namespace MonsterMash
             
             ResetForFight();
             // Single throws unless exactly one fighter has CharId equal to _lastActiveHash; login
-            // sets it to the account's first fighter and option 1 of the action menu to the typed
-            // id, so only an unmatched id throws here.
+            // sets it to the account's first fighter and option 1 of the action menu only to a
+            // listed id.
             wManager.Player1 = _userAccount.Fighters.Single(s => s.CharId == _lastActiveHash);
             wManager.Player2 = _vsAccount.Fighters[0];
             wManager.StartFight();

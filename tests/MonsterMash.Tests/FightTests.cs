@@ -41,15 +41,16 @@ namespace MonsterMash.Tests
         }
 
         [Fact]
-        public void EmptyCommand_PassesTheTurn()
+        public void EmptyOrNonNumericCommand_PassesTheTurn()
         {
             var passer = Fighter("Passer", 3);
             var other = Fighter("Other", 3);
 
-            Fight(passer, other, "1", "", "1", "4");
+            Fight(passer, other, "1", "", "1", "x", "1", "4");
 
             Assert.Equal(30, passer.HitPoints);
-            Assert.Contains("Fight over, Winner: Passer", Output);
+            Assert.Equal(30, other.HitPoints);
+            Assert.Contains("Fight over, Winner: Other", Output);
         }
 
         [Fact]
@@ -59,8 +60,9 @@ namespace MonsterMash.Tests
             user.AbilityList = new AbilityManager().BuildAllAbilities();
             var foe = Fighter("Foe", 5);
 
+            // An unknown key and a non-numeric one go back to the command menu.
             Fight(user, foe,
-                "2", "2", "1", "1", "",
+                "2", "2", "9", "2", "x", "2", "1", "1", "",
                 "1", "2", "2", "1", "",
                 "1", "2", "3", "1", "",
                 "1", "2", "5", "1", "4");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using MonsterEngine.Entities;
 using MonsterEngine.Interfaces;
@@ -44,6 +45,23 @@ namespace MonsterMash.Tests
             Type(lines);
             typeof(Program).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
             return Output.Substring(start);
+        }
+
+        /// <summary>
+        /// Starts the program in a process of its own, as a restart does, and waits for it to end.
+        /// </summary>
+        protected static void RunProgramProcess(params string[] lines)
+        {
+            var start = new ProcessStartInfo("dotnet", new[] { typeof(Program).Assembly.Location });
+            start.RedirectStandardInput = true;
+            start.RedirectStandardOutput = true;
+            using (var process = Process.Start(start))
+            {
+                process.StandardInput.Write(string.Join("\n", lines) + "\n");
+                process.StandardInput.Close();
+                process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+            }
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using MonsterEngine.Adapters;
+using MonsterEngine.Entities;
 using MonsterEngine.Interfaces;
 using MonsterEngine.Managers;
 using Xunit;
@@ -18,8 +19,8 @@ namespace MonsterMash.Tests
         public void CreateAccount_StoresTheReviewedAccount_AsksAgainForATakenName_AndStoresNothingWhenDeclined()
         {
             var output = RunProgram(
-                "2", "Ann", "Axe", "1", "1", "2", "4", "5", "9", "2", "y",
-                "2", "Ann", "Bo", "1", "1", "1", "1", "1", "1", "y", "Ann2",
+                "2", "Ann", "Axe", "1", "x", "1", "2", "4", "5", "9", "2", "y",
+                "2", "Ann", "Bo", "1", "1", "1", "1", "1", "x", "1", "y", "Ann2",
                 "2", "Cy", "Cyd", "1", "1", "1", "1", "1", "1", "n",
                 "1", "Nobody");
 
@@ -35,11 +36,22 @@ namespace MonsterMash.Tests
         }
 
         [Fact]
+        public void CreateAccount_InTwoStartsOfTheProgram_GivesEachAccountAndToonItsOwnId()
+        {
+            RunProgramProcess("2", "Ann", "Axe", "1", "1", "1", "1", "1", "1", "y");
+            RunProgramProcess("2", "Bo", "Bow", "1", "1", "1", "1", "1", "1", "y");
+
+            var accounts = new MongoAdapter<Account>().GetListObjects();
+            Assert.Equal(2, accounts.Select(a => a.AccountId).Distinct().Count());
+            Assert.Equal(2, accounts.Select(a => a.Fighters.Single().CharId).Distinct().Count());
+        }
+
+        [Fact]
         public void SetActiveToon_TheTypedIdFightsUntilOneFighterIsDown()
         {
             StoreAccount(101, 102);
 
-            var output = RunProgram(new[] { "1", "Ann", "1", "102", "2" }.Concat(Attacks(100)).ToArray());
+            var output = RunProgram(new[] { "1", "Ann", "1", "102", "1", "abc", "1", "999", "2" }.Concat(Attacks(100)).ToArray());
 
             Assert.Contains("101 - Toon101", output);
             Assert.Contains("102 - Toon102", output);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using MonsterEngine.Interfaces;
 using MongoDB.Bson;
@@ -10,9 +11,8 @@ namespace MonsterEngine.Entities
     {
         public Account()
         {
-            // The default hash code becomes the id. It is not guaranteed to be unique across
-            // instances.
-            AccountId = GetHashCode();
+            // A random id, as hash codes repeat from one run to the next.
+            AccountId = Random.Shared.Next();
         }
 
         [BsonId]

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using MonsterEngine.Interfaces;
 using MonsterEngine.Types;
@@ -155,12 +156,12 @@ namespace MonsterEngine.Entities
         }
 
         /// <summary>
-        /// CharId starts as this instance's hash code. When a document is loaded, the BsonId setter
-        /// replaces it with the stored value.
+        /// CharId starts as a random number, as hash codes repeat from one run to the next. When a
+        /// document is loaded, the BsonId setter replaces it with the stored value.
         /// </summary>
         public Character()
         {
-            CharId = this.GetHashCode();
+            CharId = Random.Shared.Next();
         }
     }
 }

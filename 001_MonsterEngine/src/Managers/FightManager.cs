@@ -92,10 +92,10 @@ namespace MonsterEngine.Managers
             Console.WriteLine("3. Defend!");
             Console.WriteLine("4. Give up!");
 
-            // Convert.ToInt32 throws on non-numeric input. An empty line becomes 0, which matches
-            // no case, so the turn passes without an action.
-            var entry = Console.ReadLine();
-            var cmdType = string.IsNullOrEmpty(entry) ? 0 : Convert.ToInt32(entry);
+            // An empty or non-numeric entry becomes 0, which matches no case, so the turn passes
+            // without an action.
+            int cmdType;
+            Int32.TryParse(Console.ReadLine(), out cmdType);
 
             Console.WriteLine(string.Empty);
 
@@ -141,8 +141,8 @@ namespace MonsterEngine.Managers
         }
 
         /// <summary>
-        /// An empty entry, or a fighter with no abilities, goes back to the command menu by
-        /// recursion rather than ending the turn.
+        /// An empty entry, a key that matches no ability, or a fighter with no abilities, goes back
+        /// to the command menu by recursion rather than ending the turn.
         /// </summary>
         private void DoAbilitiesCommand()
         {
@@ -169,15 +169,22 @@ namespace MonsterEngine.Managers
                 }
                 else
                 {
-                    var abilityKey = int.Parse(entry);
+                    int abilityKey;
+                    int.TryParse(entry, out abilityKey);
 
-                    // An unknown key throws, because index 0 of an empty list is out of range.
                     // With duplicate keys, the first one listed wins.
-                    var ability = PlayerManager.Player1.AbilityList.Where(s => s.AbilityKey == abilityKey).ToList()[0];
+                    var ability = PlayerManager.Player1.AbilityList.Where(s => s.AbilityKey == abilityKey).FirstOrDefault();
 
-                    ability.AbilityTarget = PlayerManager.Player1.Target;
+                    if (ability == null)
+                    {
+                        GetCommandType();
+                    }
+                    else
+                    {
+                        ability.AbilityTarget = PlayerManager.Player1.Target;
 
-                    ExecuteAbility(ability);
+                        ExecuteAbility(ability);
+                    }
                 }
 
             }
