@@ -4,6 +4,7 @@ using System.Linq;
 using MongoDB.Bson;
 using MongoDB.Driver;
 using MongoDB.Driver.Builders;
+using MonsterEngine.Entities;
 
 namespace MonsterEngine.Adapters
 {
@@ -18,10 +19,10 @@ namespace MonsterEngine.Adapters
        
         private MongoDatabase GetDatabase()
         {
-            var client = new MongoClient("mongodb://localhost");
+            var client = new MongoClient(Constants.MONGO_CONNECTION_STRING);
             var server = client.GetServer();
 
-            var db = server.GetDatabase("MonsterMash");
+            var db = server.GetDatabase(Constants.MONGO_DATABASE);
 
             return db;
         }
@@ -53,7 +54,7 @@ namespace MonsterEngine.Adapters
         {
             var retVal = GetDatabase().GetCollection<T>(collectionName).FindAs<T>(qry);
             retVal.SetSortOrder(srt);
-            retVal.SetLimit(30);
+            retVal.SetLimit(Constants.MONGO_MAX_SEARCH_RESULTS);
 
             return retVal.ToList();
         }

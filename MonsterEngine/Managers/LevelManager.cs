@@ -19,8 +19,8 @@ namespace MonsterEngine.Managers
 
             Console.WriteLine("Awarding {0} with {1} for winning",winner.Name, winnerWorth);
             Console.WriteLine("Awarding {0} with {1} for losing",loser.Name, loserWorth);
-            winner.Experience += 2;
-            loser.Experience += 1;
+            winner.Experience += winnerWorth;
+            loser.Experience += loserWorth;
 
             Console.WriteLine("{0} has {1} points of exp", winner.Name, winner.Experience);
             Console.WriteLine("{0} has {1} points of exp", loser.Name, loser.Experience);
