@@ -11,7 +11,7 @@ namespace MonsterMash
     {
         private static Account _userAccount;
         private static Account _vsAccount;
-        private static int _lastActiveHash;
+        private static int _activeCharId;
 
         public static WorldManager wManager = new WorldManager();
 
@@ -59,7 +59,7 @@ namespace MonsterMash
             else
             {
                 _userAccount = account;
-                _lastActiveHash = account.Fighters[0].CharId;
+                _activeCharId = account.Fighters[0].CharId;
                 return true;
             }
         }
@@ -102,7 +102,7 @@ namespace MonsterMash
             // always finds it.
             int charId;
             if (Int32.TryParse(Console.ReadLine(), out charId) && _userAccount.Fighters.Any(f => f.CharId == charId))
-                _lastActiveHash = charId;
+                _activeCharId = charId;
         }
 
         static void StartAFight()
@@ -346,10 +346,10 @@ namespace MonsterMash
         {
             
             ResetForFight();
-            // Single throws unless exactly one fighter has CharId equal to _lastActiveHash; login
+            // Single throws unless exactly one fighter has CharId equal to _activeCharId; login
             // sets it to the account's first fighter and option 1 of the action menu only to a
             // listed id.
-            wManager.Player1 = _userAccount.Fighters.Single(s => s.CharId == _lastActiveHash);
+            wManager.Player1 = _userAccount.Fighters.Single(s => s.CharId == _activeCharId);
             wManager.Player2 = _vsAccount.Fighters[0];
             wManager.StartFight();
             Console.WriteLine("Do again?");
@@ -367,7 +367,7 @@ namespace MonsterMash
             // Both fighters go back to 30 hit points before each round, so damage from a previous
             // fight never carries over; this must run before the fighters are handed to the world
             // manager.
-            _userAccount.Fighters.Single(s => s.CharId == _lastActiveHash).HitPoints = 30;
+            _userAccount.Fighters.Single(s => s.CharId == _activeCharId).HitPoints = 30;
             _vsAccount.Fighters[0].HitPoints = 30;
         }
 

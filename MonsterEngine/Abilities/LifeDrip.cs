@@ -68,7 +68,7 @@ namespace MonsterEngine.Abilities
             // this new instance is simply discarded.
             HealOverTime aug = new HealOverTime(BasePoint);
 
-            aug.WornOff += aug_OnWoreOff;
+            aug.WornOff += aug_WornOff;
 
             // Types are compared by simple name, so any HealOverTime already in the list blocks a
             // new one, whichever ability added it.
@@ -86,7 +86,7 @@ namespace MonsterEngine.Abilities
         /// <summary>
         /// Raised by HealOverTime when it expires after its effective turns.
         /// </summary>
-        public void aug_OnWoreOff()
+        public void aug_WornOff()
         {
             Console.WriteLine("{0} has worn off!", Name);
         }

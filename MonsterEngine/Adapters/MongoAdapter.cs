@@ -73,9 +73,9 @@ namespace MonsterEngine.Adapters
         /// Save inserts or replaces by _id. It returns true only when an existing document was
         /// replaced.
         /// </summary>
-        public bool UpdateSingleObject(object mongmong)
+        public bool UpdateSingleObject(object mObject)
         {
-            return GetDatabase().GetCollection<T>(collectionName).Save(mongmong).UpdatedExisting;
+            return GetDatabase().GetCollection<T>(collectionName).Save(mObject).UpdatedExisting;
         }
 
         public void InsertObject(T mObject)

@@ -42,8 +42,8 @@ namespace MonsterEngine.Managers
         /// </summary>
         public void StartFight()
         {
-            bool playerDead;
-            playerDead = true;
+            bool continueFighting;
+            continueFighting = true;
             // Set players.
             PlayerManager.Player1 = _player1;
             // Copies the fighters into the static PlayerManager before the FightManager is
@@ -53,9 +53,9 @@ namespace MonsterEngine.Managers
             _fightManager = new FightManager();
                 
             // Keeps running rounds while StartFight returns true, and stops on the first false.
-            while (playerDead)
+            while (continueFighting)
             {
-                playerDead = DoFight();
+                continueFighting = DoFight();
             }
 
             new DBManager().SaveBattleResults(new List<IFightable> { _player1, _player2 });
