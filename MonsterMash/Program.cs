@@ -202,7 +202,7 @@ namespace MonsterMash
             Console.WriteLine("Account Name: {0}", newAccount.Name);
             // A new account always holds exactly one fighter, added by CreateNewAccount, so index
             // 0 is that fighter.
-            var fighter = (Character)newAccount.Fighters[0];
+            var fighter = newAccount.Fighters[0];
             Console.WriteLine("Toon Name: {0}", fighter.Name);
             Console.WriteLine("Max Damage: {0}", fighter.MaxDamage);
             Console.WriteLine("Physical Defense: {0}", fighter.PhysicalDefense);

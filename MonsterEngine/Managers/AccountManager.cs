@@ -22,8 +22,7 @@ namespace MonsterEngine.Managers
         {
             MongoAdapter<Account> mongo = new MongoAdapter<Account>();
             List<Account> accounts = mongo.GetListObjects("Name", accountObj.Name);
-            int count = accounts.Count();
-            if (count == 0)
+            if (accounts.Count() == 0)
             {
                 mongo.InsertObject(accountObj);
                 return true;

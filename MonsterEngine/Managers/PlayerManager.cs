@@ -43,9 +43,8 @@ namespace MonsterEngine.Managers
         public static void SwitchPlayers()
         {
             var player1 = _player1;
-            var player2 = _player2;
 
-            _player1 = player2;
+            _player1 = _player2;
             _player2 = player1;
         }
     }
