@@ -44,10 +44,9 @@ namespace MonsterEngine.Managers
         {
             bool continueFighting;
             continueFighting = true;
-            // Set players.
-            PlayerManager.Player1 = _player1;
             // Copies the fighters into the static PlayerManager before the FightManager is
             // created, since fight and ability code read the players from there.
+            PlayerManager.Player1 = _player1;
             PlayerManager.Player2 = _player2;
 
             _fightManager = new FightManager();
